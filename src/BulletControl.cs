@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Player projectile. Damage scales with hero_App and the matching weapon level, and every hit
+/// Player projectile. Damage scales with the chosen hero's hero_N_Ap and the matching weapon level, and every hit
 /// spawns effects and destroys the projectile.
 /// </summary>
 public class BulletControl : MonoBehaviour {
@@ -36,7 +36,7 @@ public class BulletControl : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		
+		heroAppKey = "hero_" + PlayerPrefs.GetInt ("hero_Id", 0) + "_Ap";	//	当前英雄的攻击力
 	}
 
 	void FixedUpdate () {		//	火箭弹做延时引爆使用
@@ -95,8 +95,8 @@ public class BulletControl : MonoBehaviour {
 		//	碰撞敌军
 		else if (other.CompareTag (seeNpcTag)) {
 			NpcControl npc = other.GetComponent<NpcControl> ();
-			// Read on every hit, so upgrades take effect immediately. When no value is stored, the
-			// base is 0 and the hit does no damage.
+			// Read on every hit, so upgrades take effect immediately. The base is the chosen hero's
+			// saved attack, hero_N_Ap.
 			App = PlayerPrefs.GetInt (heroAppKey, 0);
 
 			//	根据武器类型不同，攻击力不同

@@ -24,11 +24,10 @@ public class BulletGo : MonoBehaviour, IPointerClickHandler {
 		// The spawn point is 1.5 units ahead of the stick transform, in its local space.
 		playerV = player.TransformPoint (Vector3.forward * 1.5f);
 		//	克隆子弹，并定位到摇杆按键
-		Instantiate (bullet, playerV, player.rotation);
+		GameObject bulletGo = Instantiate (bullet, playerV, player.rotation);
 
 		Debug.Log ("player.rotation:"+player.rotation);
-		// The force is added to the prefab asset, not to the spawned instance.
-		bullet.GetComponent<Rigidbody> ().AddForce (1000, 0, 1000, ForceMode.Force);
+		bulletGo.GetComponent<Rigidbody> ().AddForce (1000, 0, 1000, ForceMode.Force);
 	}
 
 	//	鼠标点击事件的发射子弹方法

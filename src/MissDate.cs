@@ -61,6 +61,11 @@ public class MissDate : MonoBehaviour {
 		startBool = true;
 		mapId = PlayerPrefs.GetInt (mapIdKey,0);
 		missId = PlayerPrefs.GetInt (missIdKey,0);
+		//本场战斗的任务计数从0开始
+		PlayerPrefs.SetInt (targerNumNeedKey,0);
+		PlayerPrefs.SetInt (targerNumKey,0);
+		PlayerPrefs.SetInt (getBoxNumNeedKey,0);
+		PlayerPrefs.SetInt (getBoxNumKey,0);
 		
 		timeMinute = 5;
 		

@@ -9,6 +9,7 @@ public class PlayerSpeak : MonoBehaviour {
 	}
 	public void Speak(int i)
 	{
+		voice[i].GetComponent<AudioSource>().Play();
 	}
 	void Start () 
 	{

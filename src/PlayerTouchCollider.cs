@@ -109,8 +109,8 @@ public class PlayerTouchCollider : MonoBehaviour {
     {
         if (missId == 2&&other.GetComponent<PropControl>().targerIf) //是收集物目标
         {
-            // The collected count and the required count are both stored in PlayerPrefs. Neither
-            // is reset here, so they persist across play sessions.
+            // The collected count and the required count are both stored in PlayerPrefs. MissDate
+            // sets both to 0 when a battle starts.
             getBoxNum= PlayerPrefs.GetInt(getBoxNumKey, 0);
             getBoxNum++;
             PlayerPrefs.SetInt(getBoxNumKey, getBoxNum);
