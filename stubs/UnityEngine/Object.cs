@@ -72,6 +72,11 @@ namespace UnityEngine
 			return v is Object o && map.TryGetValue(o, out Object m) ? m : v;
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return Engine.objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+		}
+
 		public static void Destroy(Object obj, float t = 0)
 		{
 			if (obj is GameObject go) Engine.Destroy(go, t);

@@ -93,7 +93,11 @@ namespace UnityEngine
 					if (a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger) && Overlap(a, b))
 						now.Add(new KeyValuePair<Collider, Collider>(a, b));
 				}
-			foreach (var pair in now) Message(pair, contacts.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
+			foreach (var pair in now)
+			{
+				if (!contacts.Contains(pair)) Message(pair, "OnTriggerEnter");
+				Message(pair, "OnTriggerStay");
+			}
 			foreach (var pair in contacts.Where(p => !now.Contains(p) && Engine.Live(p.Key) && Engine.Live(p.Value)).ToList()) Message(pair, "OnTriggerExit");
 			contacts.Clear();
 			contacts.UnionWith(now);
