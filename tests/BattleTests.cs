@@ -45,6 +45,8 @@ public class BattleTests
 	{
 		Battle();
 		Transform hero = Find("Hero_2").transform, knob = Find("Cross").transform, pad = Find("CrossKuang").transform;
+		Run("touch began 600 150", "step 1", "touch moved 600 250", "step 5", "touch ended 600 250", "step 1");
+		Assert.Equal(new Vector3(0, 1, 0), hero.position);
 		Run("touch began 160 150", "step 1", "touch moved 160 250", "step 10");
 		Assert.Equal(new Vector3(160, 150, 0), pad.position);
 		Assert.Equal(10 * 0.18f, hero.position.z, 3);
