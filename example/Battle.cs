@@ -59,9 +59,7 @@ public static partial class Host
 			touch.boxPart = boxPart;
 			touch.boxPartCoin = coinPart;
 			GameObject see = Make("PlayerSeeCollider", hero);
-			SphereCollider seeRange = see.AddComponent<SphereCollider>();
-			seeRange.isTrigger = true;
-			seeRange.radius = 12;
+			Trigger(see, 12);
 			see.AddComponent<PlayerSeeCollider>().player = hero;
 			GameObject speak = Make("PlayerSpeak", hero);
 			PlayerSpeak voices = speak.AddComponent<PlayerSpeak>();
@@ -74,8 +72,9 @@ public static partial class Host
 		Make("Cross", Make("CrossKuang", canvas, -490, -210)).AddComponent<CrossMove>();
 		GameObject firePanel = Make("FirePanel", canvas, 490, -210);
 		Button("FireButton", firePanel, 0, "Untagged", 0, -1, 5);
-		Button("SuperfireButton", canvas, 2000, "Untagged", 0, -1, 25).superFire = true;
-		GameObject.Find("SuperfireButton").transform.localScale = new Vector3(0, 0, 1);
+		FireButton superfire = Button("SuperfireButton", canvas, 2000, "Untagged", 0, -1, 25);
+		superfire.superFire = true;
+		superfire.transform.localScale = new Vector3(0, 0, 1);
 		Button("MedicalButton", firePanel, -150, "fireButton_1", 1, 0, 25);
 		Button("BombButton", firePanel, -300, "fireButton_2", 2, 0, 25);
 		Button("RocketButton", firePanel, -450, "fireButton_3", 3, 0, 25);
@@ -99,7 +98,7 @@ public static partial class Host
 		GameObject coin = Engine.Asset(Make("Coin", null, 0, 0, 0, "Prop_coin"));
 		coin.AddComponent<Rigidbody>();
 		coin.AddComponent<SphereCollider>().radius = 0.3f;
-		coin.AddComponent<SphereCollider>().isTrigger = true;
+		Trigger(coin, 0.5f);
 		coin.AddComponent<PropControl>();
 		Enemy(NpcControl.NpcType.NPC_0, NpcControl.NpcLev.common, true, 0, null, diePart, coin);
 		Enemy(NpcControl.NpcType.NPC_1, NpcControl.NpcLev.common, false, 60, NpcShot(BulletNpcControl.BulletType.Bullet_Npc_1, blowPart), diePart, coin);
@@ -113,7 +112,7 @@ public static partial class Host
 		{
 			string tag = "Prop_" + (i / 2 + 1);
 			GameObject box = Make(tag, null, -30 + 4 * i, 1, -20, tag);
-			box.AddComponent<SphereCollider>().isTrigger = true;
+			Trigger(box, 0.5f);
 			box.AddComponent<PropControl>();
 		}
 	}
@@ -123,15 +122,27 @@ public static partial class Host
 		return Engine.Asset(Make(name));
 	}
 
-	static GameObject Shot(string name, BulletControl.BulletType type, float mass, bool gravity, GameObject blowPart, GameObject blowPart2)
+	static void Trigger(GameObject go, float radius)
+	{
+		SphereCollider range = go.AddComponent<SphereCollider>();
+		range.isTrigger = true;
+		range.radius = radius;
+	}
+
+	// 子弹预置体: 刚体和触发球
+	static GameObject Projectile(string name, float mass, bool gravity, float radius)
 	{
 		GameObject go = Effect(name);
 		Rigidbody body = go.AddComponent<Rigidbody>();
 		body.mass = mass;
 		body.useGravity = gravity;
-		SphereCollider range = go.AddComponent<SphereCollider>();
-		range.isTrigger = true;
-		range.radius = 0.2f;
+		Trigger(go, radius);
+		return go;
+	}
+
+	static GameObject Shot(string name, BulletControl.BulletType type, float mass, bool gravity, GameObject blowPart, GameObject blowPart2)
+	{
+		GameObject go = Projectile(name, mass, gravity, 0.2f);
 		BulletControl control = go.AddComponent<BulletControl>();
 		control.bulletType = type;
 		control.blowPart = blowPart;
@@ -141,13 +152,7 @@ public static partial class Host
 
 	static GameObject NpcShot(BulletNpcControl.BulletType type, GameObject blowPart)
 	{
-		GameObject go = Effect(type.ToString());
-		Rigidbody body = go.AddComponent<Rigidbody>();
-		body.mass = 0.2f;
-		body.useGravity = false;
-		SphereCollider range = go.AddComponent<SphereCollider>();
-		range.isTrigger = true;
-		range.radius = 0.3f;
+		GameObject go = Projectile(type.ToString(), 0.2f, false, 0.3f);
 		BulletNpcControl control = go.AddComponent<BulletNpcControl>();
 		control.bulletType = type;
 		control.blowPart = blowPart;
@@ -178,9 +183,7 @@ public static partial class Host
 		control.npcCoin = coin;
 		control.GunTower = Make("GunTower", npc, 0, 0.5f, 0);
 		GameObject see = Make("NpcSeeCollider", npc);
-		SphereCollider range = see.AddComponent<SphereCollider>();
-		range.isTrigger = true;
-		range.radius = 15;
+		Trigger(see, 15);
 		see.AddComponent<NpcSeeCollider>().thisNpc = npc;
 	}
 }
