@@ -45,8 +45,8 @@ public class CrossMove : MonoBehaviour {
 		GuideIf = b;
 	}
 
-	// FixedUpdate is called every fixed physics step
-	void FixedUpdate () {
+	// Update is called once per frame, so no touch phase is missed
+	void Update () {
 		if (!GuideIf) {							//	不需要提示引导
 			//	遍历屏幕上的所有手指触摸
 			for (var i = 0; i < Input.touchCount; i++) {

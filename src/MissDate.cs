@@ -87,6 +87,8 @@ public class MissDate : MonoBehaviour {
 		
 		timeSceond = 0;
 		
+		timeOk = true;
+		
 		missTimeDate.GetComponent<Text>().text = timeMinute + ":0" + timeSceond;
 	}
 	

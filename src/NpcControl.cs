@@ -256,9 +256,8 @@ public class NpcControl : MonoBehaviour {
 				case NpcType.NPC_5:
 				case NpcType.NPC_6:{
 					GunTower.transform.rotation = Quaternion.RotateTowards(GunTower.transform.rotation,Quaternion.LookRotation (player.transform.position-GunTower.transform.position),turnGunSp);
-					// The difference of yaw angles is not wrapped into -180..180, so it is read as
-					// raw degrees.
-					eulerAnglesY = GunTower.transform.rotation.eulerAngles.y - Quaternion.LookRotation (player.transform.position-GunTower.transform.position).eulerAngles.y;
+					// The difference of yaw angles is wrapped into -180..180.
+					eulerAnglesY = Mathf.DeltaAngle(Quaternion.LookRotation (player.transform.position-GunTower.transform.position).eulerAngles.y, GunTower.transform.rotation.eulerAngles.y);
 		
 					// Firing starts only once the turret is within 5 degrees of the player.
 					if(Mathf.Abs(eulerAnglesY) < 5){//炮塔角度小于5开始开火
@@ -366,7 +365,7 @@ public class NpcControl : MonoBehaviour {
 			Destroy(diePart,3f);
 			
 			for(int id = 0;id<8;id++){//金币掉落
-				Vector3 position = new Vector3(transform.position.x+Mathf.Cos(id*45)*2,transform.position.y+1f,transform.position.z+Mathf.Sin(id*45)*2);
+				Vector3 position = new Vector3(transform.position.x+Mathf.Cos(id*45*Mathf.Deg2Rad)*2,transform.position.y+1f,transform.position.z+Mathf.Sin(id*45*Mathf.Deg2Rad)*2);
 				buttonQ = Quaternion.LookRotation(Vector3.forward);
 				// Each horizontal axis gets a random sign and a size in 1..2, with a fixed upward
 				// impulse of 10, so coins scatter in random directions.

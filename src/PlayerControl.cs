@@ -197,9 +197,9 @@ public class PlayerControl : MonoBehaviour {
                 else
                 {
                     float v;
-                    // This is a raw difference of Euler y values in 0..360 with no wrap-around, so
-                    // headings either side of 0/360 give a large value and the turret holds still.
-                    v = superTankGunTower.transform.rotation.eulerAngles.y - Quaternion.LookRotation(runForward).eulerAngles.y;
+                    // The difference of Euler y values is wrapped into -180..180, so headings either
+                    // side of 0/360 are near.
+                    v = Mathf.DeltaAngle(Quaternion.LookRotation(runForward).eulerAngles.y, superTankGunTower.transform.rotation.eulerAngles.y);
                     
                     if(Mathf.Abs(v)<60)//限制超级坦克炮塔转角
                     {
@@ -322,8 +322,8 @@ public class PlayerControl : MonoBehaviour {
             GameObject.Find("SuperfireButton").transform.localPosition = new Vector3(1112, -421, 0);
             GameObject.Find("RadarSuper").transform.localScale = new Vector3(1, 1, 1);
             GameObject.Find("ImageSuperStar").transform.localScale = new Vector3(1, 1, 1);
-            // Clears aiming, but PlayerSeeCollider keeps its own Seeing flag and any retagged
-            // enemy.
+            // Clears aiming; PlayerSeeCollider sets it again on the next step while it still sees
+            // its target.
             Seeing = false;
         }
         else

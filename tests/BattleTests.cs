@@ -116,6 +116,26 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void SuperTankTurretTurnsToATargetAcrossNorthAndToOneSeenBeforeTheModeStarts()
+	{
+		Battle();
+		Run("send Hero_2 setSuperMode true");
+		Transform tower = Find("SuperTankGunTower").transform;
+		Find("Hero_2").transform.eulerAngles = new Vector3(0, 350, 0);
+		Place("Hero_2", -1.5f, 21.5f);
+		Run("step 5");
+		Assert.InRange(tower.eulerAngles.y, 352, 356);
+
+		Battle();
+		Place("Hero_2", -1.5f, 21.5f);
+		Run("step 3", "send Hero_2 setSuperMode true");
+		tower = Find("SuperTankGunTower").transform;
+		Place("Hero_2", -4, 21.5f);
+		Run("step 10");
+		Assert.True(tower.eulerAngles.y > 15);
+	}
+
+	[Fact]
 	public void ShotsTakeTheChosenHerosAttackTimesWeaponFactorAndLevel()
 	{
 		Battle("hero_Id 0", "hero_0_Ap 20", "equipLev_0 3", "equipLev_2 2", "equipLev_3 1", "equipLev_4 2");
