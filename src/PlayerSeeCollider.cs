@@ -27,8 +27,8 @@ public class PlayerSeeCollider : MonoBehaviour {
         if (Seeing)
         {
             playerControl.SetSee(Seeing);//超级坦克模式开启后继续瞄准
-            // Assumes seeingNpc is still alive. If it is destroyed inside the trigger, no exit
-            // fires and this throws.
+            // Assumes seeingNpc is still alive. A killed target clears Seeing in NpcControl.DecHP
+            // before its delayed Destroy, so a destroyed object is never read here.
             playerControl.SetPlayerSeeingRotate((seeingNpc.transform.position - player.transform.position).normalized);//看到坦克 一直朝向
         }
     }
