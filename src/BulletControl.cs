@@ -45,10 +45,10 @@ public class BulletControl : MonoBehaviour {
 			// Counts physics steps, so the rocket blows itself up on the 14th step after spawning
 			// if it has not hit anything first.
 			if (timeUpdate == 14) {
-				GameObject blow = (GameObject)Instantiate (blowPart2, transform.position, transform.rotation);
+				GameObject blow = Instantiate (blowPart2, transform.position, transform.rotation);
 				Destroy (blow, 2);
 
-				GameObject blow2 = (GameObject)Instantiate (blowPart, transform.position, transform.rotation);
+				GameObject blow2 = Instantiate (blowPart, transform.position, transform.rotation);
 				Destroy (blow2, 2);
 
 				GameObject bull = gameObject;
@@ -69,14 +69,14 @@ public class BulletControl : MonoBehaviour {
 			case BulletType.Bomb:
 				{
 					Debug.Log ("手雷打到地上");
-					GameObject blow = (GameObject)Instantiate (blowPart2, transform.position, transform.rotation);
+					GameObject blow = Instantiate (blowPart2, transform.position, transform.rotation);
 					Destroy (blow, 2);
 				}
 				break;
 			case BulletType.Bullet_1:
 				{
 					Debug.Log ("火箭弹打到地上");
-					GameObject blow = (GameObject)Instantiate (blowPart2, transform.position, transform.rotation);
+					GameObject blow = Instantiate (blowPart2, transform.position, transform.rotation);
 					Destroy (blow, 2);
 				}
 				break;
@@ -86,7 +86,7 @@ public class BulletControl : MonoBehaviour {
 			}
 
 			//	各个武器共享的效果
-			GameObject blow1 = (GameObject)Instantiate (blowPart, transform.position, transform.rotation);
+			GameObject blow1 = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow1, 2);
 			GameObject bull = gameObject;
 			Destroy (bull);
@@ -125,7 +125,7 @@ public class BulletControl : MonoBehaviour {
 					int a = PlayerPrefs.GetInt(equipLevKey[3], 0);
 					// A rocket does 18 times the base, before the same 10% per level.
 					npc.DecHP ((int)(App * 18 * (1f + 0.1f * a)));
-					GameObject blow = (GameObject)Instantiate (blowPart2, transform.position, transform.rotation);
+					GameObject blow = Instantiate (blowPart2, transform.position, transform.rotation);
 					Destroy (blow, 2);
 				}
 				break;
@@ -139,7 +139,7 @@ public class BulletControl : MonoBehaviour {
 			}
 
 			//	各个武器共享的效果
-			GameObject blow1 = (GameObject)Instantiate (blowPart, transform.position, transform.rotation);
+			GameObject blow1 = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow1, 2);
 			GameObject bull = gameObject;
 			Destroy (bull);
@@ -148,7 +148,7 @@ public class BulletControl : MonoBehaviour {
 		//	碰撞房子
 		else if (other.CompareTag (FangZiTag) || other.transform.root.tag == FangZiTag) {
 			//	各个武器共享的效果
-			GameObject blow1 = (GameObject)Instantiate (blowPart, transform.position, transform.rotation);
+			GameObject blow1 = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow1, 2);
 			//	根据武器类型不同
 			switch (bulletType) {
@@ -158,14 +158,14 @@ public class BulletControl : MonoBehaviour {
 			case BulletType.Bomb:
 				{
 					Debug.Log ("手雷打到房子");
-					GameObject blow = (GameObject)Instantiate (blowPart2, transform.position, transform.rotation);
+					GameObject blow = Instantiate (blowPart2, transform.position, transform.rotation);
 					Destroy (blow, 2);
 				}
 				break;
 			case BulletType.Bullet_1:
 				{
 					Debug.Log ("火箭弹打到房子");
-					GameObject blow = (GameObject)Instantiate (blowPart2, transform.position, transform.rotation);
+					GameObject blow = Instantiate (blowPart2, transform.position, transform.rotation);
 					Destroy (blow, 2);
 				}
 				break;

@@ -65,14 +65,14 @@ public class BulletNpcControl : MonoBehaviour {
 	void OnTriggerEnter (Collider other){	//	子弹碰撞到某物体时的方法
 		if (other.CompareTag (GroundTag)) {
 			Debug.Log ("NPC子弹打到地上");
-			GameObject blow = (GameObject)Instantiate (blowPart, transform.position, transform.rotation);
+			GameObject blow = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow, 2);
 			GameObject bull = gameObject;
 			Destroy (bull);
 		}		
 		else if (other.CompareTag (SuperTankTag)) {
 			Debug.Log ("NPC子弹打到超级武器");
-			GameObject blow = (GameObject)Instantiate (blowPart, transform.position, transform.rotation);
+			GameObject blow = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow, 2);
 			GameObject bull = gameObject;
 			Destroy (bull);
@@ -104,7 +104,7 @@ public class BulletNpcControl : MonoBehaviour {
 				break;
 			}
 
-			GameObject blow = (GameObject)Instantiate (blowPart, transform.position, transform.rotation);
+			GameObject blow = Instantiate (blowPart, transform.position, transform.rotation);
 			// The impact effect is parented to the player so that it moves with them.
 			blow.transform.parent = other.transform;
 			Destroy (blow, 2);
@@ -113,7 +113,7 @@ public class BulletNpcControl : MonoBehaviour {
 		} 
 		else if (other.CompareTag (FangZiTag) || other.transform.root.tag == FangZiTag) {
 			Debug.Log ("NPC子弹打到房子");
-			GameObject blow = (GameObject)Instantiate (blowPart, transform.position, transform.rotation);
+			GameObject blow = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow, 2);
 			GameObject bull = gameObject;
 			Destroy (bull);

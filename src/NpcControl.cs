@@ -292,32 +292,32 @@ public class NpcControl : MonoBehaviour {
 			// Each component is offset by a random amount in -0.05..0.05. Rigidbody impulses use
 			// the normalized rotation that Instantiate receives.
 			buttonQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10f,GunTower.transform.rotation.y-0.05f+Random.value/10f,GunTower.transform.rotation.z-0.05f+Random.value/10f,GunTower.transform.rotation.w-0.05f+Random.value/10f);
-			GameObject bullet1 =  (GameObject)Instantiate(Bullet_Npc,position1,buttonQ); 	
+			GameObject bullet1 =  Instantiate(Bullet_Npc,position1,buttonQ); 	
 			bullet1.GetComponent<Rigidbody>().AddForce(bullet1.transform.TransformDirection(0,0,1)*10,ForceMode.Impulse);
 		}break;	
 		case NpcType.NPC_3:{//装甲车开火
 			Debug.Log("装甲车开火");
 			Vector3 position3 = GunTower.transform.TransformPoint(new Vector3(0,0.072f,0.04f));
-			GameObject bullet3 =  (GameObject)Instantiate(Bullet_Npc,position3,GunTower.transform.rotation); 	
+			GameObject bullet3 =  Instantiate(Bullet_Npc,position3,GunTower.transform.rotation); 	
 			bullet3.GetComponent<Rigidbody>().AddForce(bullet3.transform.TransformDirection(0,0,1)*7,ForceMode.Impulse);
 		}break;	
 		case NpcType.NPC_4:{//坦克开炮
 			Debug.Log("坦克开炮");
 			Vector3 position4 = GunTower.transform.TransformPoint(new Vector3(0,0.085f,0.24f));
-			GameObject bullet4 =  (GameObject)Instantiate(Bullet_Npc,position4,GunTower.transform.rotation); 	
+			GameObject bullet4 =  Instantiate(Bullet_Npc,position4,GunTower.transform.rotation); 	
 			bullet4.GetComponent<Rigidbody>().AddForce(bullet4.transform.TransformDirection(0,0,1)*7,ForceMode.Impulse);
 		}break;	
 		case NpcType.NPC_5:{//超级坦克开炮
 			Debug.Log("超级坦克开炮");
 			Vector3 position5 = GunTower.transform.TransformPoint(new Vector3(0,1.5f,0f));
-			GameObject bullet5 =  (GameObject)Instantiate(Bullet_Npc,position5,GunTower.transform.rotation); 	
+			GameObject bullet5 =  Instantiate(Bullet_Npc,position5,GunTower.transform.rotation); 	
 			bullet5.GetComponent<Rigidbody>().AddForce(bullet5.transform.TransformDirection(0,0,1)*6,ForceMode.Impulse);
 		}break;	
 		case NpcType.NPC_6:{//超级群发塔开火
 			Debug.Log("超级群发塔开火");
 			Vector3 position6 = GunTower.transform.TransformPoint(new Vector3(npc6GunPosX[gunId],npc6GunPosY[gunId],1.2f));
 			buttonQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10f,GunTower.transform.rotation.y-0.05f+Random.value/10f,GunTower.transform.rotation.z-0.05f+Random.value/10f,GunTower.transform.rotation.w-0.05f+Random.value/10f);
-			GameObject bullet6 =  (GameObject)Instantiate(Bullet_Npc,position6,buttonQ); 	
+			GameObject bullet6 =  Instantiate(Bullet_Npc,position6,buttonQ); 	
 			bullet6.GetComponent<Rigidbody>().AddForce(bullet6.transform.TransformDirection(0,0,1)*7,ForceMode.Impulse);
 		}break;		
 		}
@@ -359,7 +359,7 @@ public class NpcControl : MonoBehaviour {
 			playerControl.SetSee(false);
 			playerSeeCollider.SetSee(false);
 
-			GameObject diePart = (GameObject)Instantiate(npcDiePart,new Vector3(transform.position.x,transform.position.y+0.5f,transform.position.z),transform.rotation);
+			GameObject diePart = Instantiate(npcDiePart,new Vector3(transform.position.x,transform.position.y+0.5f,transform.position.z),transform.rotation);
 			diePart.transform.localScale = new Vector3(npcRuinsScale[NpcTypeId],npcRuinsScale[NpcTypeId],npcRuinsScale[NpcTypeId]);
 			diePart.transform.parent = this.transform.parent;
 			Destroy(diePart,3f);
@@ -370,7 +370,7 @@ public class NpcControl : MonoBehaviour {
 				// Each horizontal axis gets a random sign and a size in 1..2, with a fixed upward
 				// impulse of 10, so coins scatter in random directions.
 				Vector3 diePartTF = new Vector3(((int)(Random.value*2)*2-1)*(Random.value+1),10,((int)(Random.value*2)*2-1)*(Random.value+1));
-				GameObject coinGO = (GameObject)Instantiate(npcCoin ,position,buttonQ); 
+				GameObject coinGO = Instantiate(npcCoin ,position,buttonQ); 
 				coinGO.GetComponent<Rigidbody>().AddForce(coinGO.transform.TransformDirection(diePartTF),ForceMode.Impulse);
 				coinGO.transform.parent = this.transform.parent;
 			}

@@ -232,12 +232,12 @@ public class PlayerControl : MonoBehaviour {
 				// Random jitter of plus or minus 0.05 is added to each quaternion component for
 				// bullet spread. The result is not normalized before Instantiate.
 				buttonQ = new Quaternion(transform.rotation.x - 0.05f + Random.value / 10, transform.rotation.y - 0.05f + Random.value / 10, transform.rotation.z - 0.05f + Random.value / 10, transform.rotation.w - 0.05f + Random.value / 10);
-				GameObject bullets = (GameObject)Instantiate(Bullet, playerV, buttonQ) as GameObject;
+				GameObject bullets = Instantiate(Bullet, playerV, buttonQ);
 				bullets.GetComponent<Rigidbody>().AddForce(bullets.transform.TransformDirection(0, 0, 1)*fireA[0], ForceMode.Impulse);
 				// Short lifetimes cap each shot's range.
 				Destroy(bullets, 0.25f);
 
-				GameObject blowTx = (GameObject)Instantiate (blowPart, playerV, transform.rotation) as GameObject;
+				GameObject blowTx = Instantiate (blowPart, playerV, transform.rotation);
 				blowTx.transform.parent = transform;
 				Destroy (blowTx, 0.25f);
 
@@ -247,11 +247,11 @@ public class PlayerControl : MonoBehaviour {
 				playerV = transform.TransformPoint(new Vector3(0.3f, 1.4f, 1.3f));
 				// Uses half the bullet spread and 0.8 of its forward force.
 				buttonQ = new Quaternion(transform.rotation.x-0.025f + Random.value / 20, transform.rotation.y - 0.025f+ Random.value / 20, transform.rotation.z - 0.025f + Random.value / 20, transform.rotation.w - 0.025f + Random.value / 20);
-				GameObject bullet_1 = (GameObject)Instantiate(Bullet_1, playerV, buttonQ) as GameObject;
+				GameObject bullet_1 = Instantiate(Bullet_1, playerV, buttonQ);
 				bullet_1.GetComponent<Rigidbody>().AddForce(bullet_1.transform.TransformDirection(0, 0, 0.8f) * fireA[0], ForceMode.Impulse);
 				Destroy(bullet_1, 0.2f);
 
-				GameObject blowTx1 = (GameObject)Instantiate (blowPart, playerV, transform.rotation) as GameObject;
+				GameObject blowTx1 = Instantiate (blowPart, playerV, transform.rotation);
 				blowTx1.transform.parent = transform;
 				Destroy (blowTx1, 0.2f);
 				
@@ -259,7 +259,7 @@ public class PlayerControl : MonoBehaviour {
                 case 2://手雷
 
     			playerV = transform.TransformPoint(new Vector3(0, 1.7f, 0.4f));
-				GameObject bomb = (GameObject)Instantiate(Bomb, playerV, transform.rotation) as GameObject;
+				GameObject bomb = Instantiate(Bomb, playerV, transform.rotation);
 				// The 0.45 upward part gives the grenade an arc. Its force uses the smaller
 				// upgrade value fireA[1].
 				bomb.GetComponent<Rigidbody>().AddForce(bomb.transform.TransformDirection(0, 0.45f, 1) * fireA[1], ForceMode.Impulse);
@@ -269,10 +269,10 @@ public class PlayerControl : MonoBehaviour {
                 case 3://火炮
 
                     playerV = transform.TransformPoint(new Vector3(0, 1.4f, 1.4f));
-                        GameObject bigBullet = (GameObject)Instantiate(BigBullet, playerV, transform.rotation) as GameObject;
+                        GameObject bigBullet = Instantiate(BigBullet, playerV, transform.rotation);
                         bigBullet.GetComponent<Rigidbody>().AddForce(bigBullet.transform.TransformDirection(0, 0, 1) * fireA[2], ForceMode.Impulse);
 
-					GameObject blowTx2 = (GameObject)Instantiate (blowPart, playerV, transform.rotation) as GameObject;
+					GameObject blowTx2 = Instantiate (blowPart, playerV, transform.rotation);
 					blowTx2.transform.parent = transform;
 					Destroy (blowTx2, 0.5f);
                         break;
@@ -285,13 +285,13 @@ public class PlayerControl : MonoBehaviour {
 	{
 		// Reuses playerV and buttonQ from the most recent Fire or SuperFire call, so it must be
 		// called after a shot.
-		GameObject fires = (GameObject)Instantiate(Bullet_fire, playerV, buttonQ) as GameObject;
+		GameObject fires = Instantiate(Bullet_fire, playerV, buttonQ);
 		Destroy(fires, 1.2f);
 	}
 	//子弹/炮击音发送
 	public void SoundFire()
 	{
-		GameObject fireSound = (GameObject)Instantiate (Sound_fireGo, playerV, buttonQ) as GameObject;
+		GameObject fireSound = Instantiate (Sound_fireGo, playerV, buttonQ);
 		fireSound.transform.parent = transform;
 		Destroy (fireSound, 3.5f);
 	}
@@ -350,14 +350,14 @@ public class PlayerControl : MonoBehaviour {
     {
         
         playerV = superTankGunTower.transform.TransformPoint(new Vector3(0, 0.072f, 0.04f));
-        GameObject bigBullet = (GameObject)Instantiate(BigBullet, playerV, superTankGunTower.transform.rotation) as GameObject;
+        GameObject bigBullet = Instantiate(BigBullet, playerV, superTankGunTower.transform.rotation);
         // The spawned rocket is silenced and given gravity, and has 1.8 times the forward push of
         // the on-foot cannon.
         bigBullet.GetComponent<AudioSource>().Stop();
         bigBullet.GetComponent<Rigidbody>().useGravity=true;
         bigBullet.GetComponent<Rigidbody>().AddForce(bigBullet.transform.TransformDirection(0, 0, 1.8f) * fireA[2], ForceMode.Impulse);
 
-        GameObject blowTx2 = (GameObject)Instantiate(blowPart, playerV, superTankGunTower.transform.rotation) as GameObject;
+        GameObject blowTx2 = Instantiate(blowPart, playerV, superTankGunTower.transform.rotation);
         blowTx2.transform.parent = transform;
         Destroy(blowTx2, 0.25f);
     }

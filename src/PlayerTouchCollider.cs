@@ -51,7 +51,7 @@ public class PlayerTouchCollider : MonoBehaviour {
             {
                 Debug.Log("吃道具-医疗箱");
                 fireButton[0].GetComponent<FireButton>().AddFireNum(1);
-                GameObject bomb = (GameObject)Instantiate(boxPart, new Vector3(other.transform.position.x, 2, other.transform.position.z), other.transform.rotation) as GameObject;
+                GameObject bomb = Instantiate(boxPart, new Vector3(other.transform.position.x, 2, other.transform.position.z), other.transform.rotation);
 				bomb.transform.localScale = new Vector3(2,2,2);
 				Destroy(bomb, 2);
                 other.GetComponent<PropControl>().DecHp();
@@ -64,7 +64,7 @@ public class PlayerTouchCollider : MonoBehaviour {
             {
                 Debug.Log("吃道具-手雷箱");
                 fireButton[1].GetComponent<FireButton>().AddFireNum(2);
-                GameObject bomb = (GameObject)Instantiate(boxPart, new Vector3(other.transform.position.x, 2, other.transform.position.z), other.transform.rotation) as GameObject;
+                GameObject bomb = Instantiate(boxPart, new Vector3(other.transform.position.x, 2, other.transform.position.z), other.transform.rotation);
 				bomb.transform.localScale = new Vector3(2,2,2);
 				Destroy(bomb, 2);
                 other.GetComponent<PropControl>().DecHp();
@@ -78,7 +78,7 @@ public class PlayerTouchCollider : MonoBehaviour {
 				Debug.Log("吃道具-火箭箱");
                 fireButton[2].GetComponent<FireButton>().AddFireNum(1);
                     
-                GameObject bomb = (GameObject)Instantiate(boxPart, new Vector3(other.transform.position.x, 2, other.transform.position.z), other.transform.rotation) as GameObject;
+                GameObject bomb = Instantiate(boxPart, new Vector3(other.transform.position.x, 2, other.transform.position.z), other.transform.rotation);
 				bomb.transform.localScale = new Vector3(2,2,2);
 				Destroy(bomb, 2);
                 other.GetComponent<PropControl>().DecHp();
@@ -92,7 +92,7 @@ public class PlayerTouchCollider : MonoBehaviour {
 				Debug.Log("吃金币");
 				// Each coin is worth 1 + mapId, e.g. 4 on map 3.
 				PlayerPrefs.SetInt(gameCoinKey,PlayerPrefs.GetInt(gameCoinKey,0)+1+mapId);
-				GameObject bomb = (GameObject)Instantiate(boxPartCoin, new Vector3(other.transform.position.x, 2, other.transform.position.z), other.transform.rotation) as GameObject;
+				GameObject bomb = Instantiate(boxPartCoin, new Vector3(other.transform.position.x, 2, other.transform.position.z), other.transform.rotation);
 				bomb.transform.localScale = new Vector3(2,2,2);
 				Destroy(bomb, 2);
 				other.GetComponent<PropControl>().DecHp();
