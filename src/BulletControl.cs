@@ -51,8 +51,7 @@ public class BulletControl : MonoBehaviour {
 				GameObject blow2 = Instantiate (blowPart, transform.position, transform.rotation);
 				Destroy (blow2, 2);
 
-				GameObject bull = gameObject;
-				Destroy (bull);
+				Destroy (gameObject);
 			}
 		}
 	}
@@ -88,8 +87,7 @@ public class BulletControl : MonoBehaviour {
 			//	各个武器共享的效果
 			GameObject blow1 = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow1, 2);
-			GameObject bull = gameObject;
-			Destroy (bull);
+			Destroy (gameObject);
 
 		} 
 		//	碰撞敌军
@@ -141,8 +139,7 @@ public class BulletControl : MonoBehaviour {
 			//	各个武器共享的效果
 			GameObject blow1 = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow1, 2);
-			GameObject bull = gameObject;
-			Destroy (bull);
+			Destroy (gameObject);
 
 		} 
 		//	碰撞房子
@@ -175,8 +172,7 @@ public class BulletControl : MonoBehaviour {
 				break;
 			}
 
-			GameObject bull = gameObject;
-			Destroy (bull);
+			Destroy (gameObject);
 		}
 	}
 }

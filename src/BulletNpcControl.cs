@@ -67,15 +67,13 @@ public class BulletNpcControl : MonoBehaviour {
 			Debug.Log ("NPC子弹打到地上");
 			GameObject blow = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow, 2);
-			GameObject bull = gameObject;
-			Destroy (bull);
+			Destroy (gameObject);
 		}		
 		else if (other.CompareTag (SuperTankTag)) {
 			Debug.Log ("NPC子弹打到超级武器");
 			GameObject blow = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow, 2);
-			GameObject bull = gameObject;
-			Destroy (bull);
+			Destroy (gameObject);
 		}
 		else if (other.CompareTag (PlayerTag)) {	//	判断子弹碰撞到的是否是玩家
 			// Looked up on each player hit, which throws if no object is tagged HpLine.
@@ -108,15 +106,13 @@ public class BulletNpcControl : MonoBehaviour {
 			// The impact effect is parented to the player so that it moves with them.
 			blow.transform.parent = other.transform;
 			Destroy (blow, 2);
-			GameObject bull = gameObject;
-			Destroy (bull);
+			Destroy (gameObject);
 		} 
 		else if (other.CompareTag (FangZiTag) || other.transform.root.tag == FangZiTag) {
 			Debug.Log ("NPC子弹打到房子");
 			GameObject blow = Instantiate (blowPart, transform.position, transform.rotation);
 			Destroy (blow, 2);
-			GameObject bull = gameObject;
-			Destroy (bull);
+			Destroy (gameObject);
 		}
 	}
 }

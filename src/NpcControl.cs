@@ -350,10 +350,9 @@ public class NpcControl : MonoBehaviour {
 			running = false;
 			fireing = false;
 			
-			GameObject thisNpcGO = this.gameObject;
 			// The object stays alive for 2 seconds and is hidden by scaling it to zero instead.
 			// The tag change marks it as dead for other code during that time.
-			Destroy(thisNpcGO,2f);
+			Destroy(gameObject,2f);
 			gameObject.tag = "NPC_death";
 			// Clears the player's current sighting state when this enemy dies.
 			playerControl.SetSee(false);
@@ -374,7 +373,7 @@ public class NpcControl : MonoBehaviour {
 				coinGO.GetComponent<Rigidbody>().AddForce(coinGO.transform.TransformDirection(diePartTF),ForceMode.Impulse);
 				coinGO.transform.parent = this.transform.parent;
 			}
-			thisNpcGO.transform.localScale = new Vector3(0,0,0);//npc0是本体隐藏
+			transform.localScale = new Vector3(0,0,0);//npc0是本体隐藏
 			
 			// Mission 6 finishes on the boss kill alone.
 			if(missId == 6 && npcLev == NpcLev.boss){//第7关，需要打死大Boss

@@ -62,10 +62,9 @@ public class PropControl : MonoBehaviour {
         hp--;
         if (hp <= 0)
         {
-            GameObject boxParts=gameObject;
 			// The box is shrunk to zero at once so it vanishes. Destroy is delayed 1.5 s.
-			boxParts.transform.localScale = new Vector3(0,0,0);
-            Destroy(boxParts, 1.5f);
+			transform.localScale = new Vector3(0,0,0);
+            Destroy(gameObject, 1.5f);
         }
     }
     public bool getHpHave()
