@@ -15,7 +15,7 @@ public class BulletControl : MonoBehaviour {
 
 	public BulletType bulletType;
 
-	private int App;					//	攻击力
+	private int ap;					//	攻击力
 
 	public GameObject blowPart;			//	碰撞效果的预置体
 	public GameObject blowPart2;		//	碰撞效果的预置体(带冲击波的)
@@ -95,7 +95,7 @@ public class BulletControl : MonoBehaviour {
 			NpcControl npc = other.GetComponent<NpcControl> ();
 			// Read on every hit, so upgrades take effect immediately. The base is the chosen hero's
 			// saved attack, hero_N_Ap.
-			App = PlayerPrefs.GetInt (heroAppKey, 0);
+			ap = PlayerPrefs.GetInt (heroAppKey, 0);
 
 			//	根据武器类型不同，攻击力不同
 			switch (bulletType) {
@@ -103,18 +103,18 @@ public class BulletControl : MonoBehaviour {
 				{
 					Debug.Log ("子弹打到敌人");
 					int a = PlayerPrefs.GetInt(equipLevKey[0], 0);
-					// Each weapon level adds 10%. For example, with App 20 at level 3, the hit
+					// Each weapon level adds 10%. For example, with ap 20 at level 3, the hit
 					// does 20 * 1.3 = 26, truncated to an int.
-					npc.DecHP ((int)(App * (1f + 0.1f * a)));
+					npc.DecHP ((int)(ap * (1f + 0.1f * a)));
 				}
 				break;
 			case BulletType.Bomb:
 				{
 					Debug.Log ("手雷打到敌人");
 					int a = PlayerPrefs.GetInt(equipLevKey[2], 0);
-					// A grenade does 9 times the base. With App 10 at level 2, that is 10 * 9 *
+					// A grenade does 9 times the base. With ap 10 at level 2, that is 10 * 9 *
 					// 1.2 = 108.
-					npc.DecHP ((int)(App * 9 * (1f + 0.1f * a)));
+					npc.DecHP ((int)(ap * 9 * (1f + 0.1f * a)));
 				}
 				break;
 			case BulletType.Bullet_1:
@@ -122,7 +122,7 @@ public class BulletControl : MonoBehaviour {
 					Debug.Log ("火箭弹打到敌人");
 					int a = PlayerPrefs.GetInt(equipLevKey[3], 0);
 					// A rocket does 18 times the base, before the same 10% per level.
-					npc.DecHP ((int)(App * 18 * (1f + 0.1f * a)));
+					npc.DecHP ((int)(ap * 18 * (1f + 0.1f * a)));
 					GameObject blow = Instantiate (blowPart2, transform.position, transform.rotation);
 					Destroy (blow, 2);
 				}
@@ -131,7 +131,7 @@ public class BulletControl : MonoBehaviour {
 				{
 					Debug.Log ("火焰弹打到敌人");
 					int a = PlayerPrefs.GetInt(equipLevKey[4], 0);
-					npc.DecHP ((int)(App * 1.1f * (1f + 0.1f * a)));
+					npc.DecHP ((int)(ap * 1.1f * (1f + 0.1f * a)));
 				}
 				break;
 			}

@@ -74,7 +74,7 @@ public class NpcControl : MonoBehaviour {
 	/// the modulo in Fire divides by zero.
 	/// </summary>
 	private int gunNum;//一组开火的炮塔数量
-	private Quaternion buttonQ;//子弹角度轻微修改用四元数
+	private Quaternion bulletQ;//子弹角度轻微修改用四元数
 
 	private GameObject player;
 	private int heroId;
@@ -291,8 +291,8 @@ public class NpcControl : MonoBehaviour {
 			Vector3 position1 = GunTower.transform.TransformPoint(new Vector3(-0.85f+gunId*1.7f,1.9f,1.8f));
 			// Each component is offset by a random amount in -0.05..0.05. Rigidbody impulses use
 			// the normalized rotation that Instantiate receives.
-			buttonQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10f,GunTower.transform.rotation.y-0.05f+Random.value/10f,GunTower.transform.rotation.z-0.05f+Random.value/10f,GunTower.transform.rotation.w-0.05f+Random.value/10f);
-			GameObject bullet1 =  Instantiate(Bullet_Npc,position1,buttonQ); 	
+			bulletQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10f,GunTower.transform.rotation.y-0.05f+Random.value/10f,GunTower.transform.rotation.z-0.05f+Random.value/10f,GunTower.transform.rotation.w-0.05f+Random.value/10f);
+			GameObject bullet1 =  Instantiate(Bullet_Npc,position1,bulletQ); 	
 			bullet1.GetComponent<Rigidbody>().AddForce(bullet1.transform.TransformDirection(0,0,1)*10,ForceMode.Impulse);
 		}break;	
 		case NpcType.NPC_3:{//装甲车开火
@@ -316,8 +316,8 @@ public class NpcControl : MonoBehaviour {
 		case NpcType.NPC_6:{//超级群发塔开火
 			Debug.Log("超级群发塔开火");
 			Vector3 position6 = GunTower.transform.TransformPoint(new Vector3(npc6GunPosX[gunId],npc6GunPosY[gunId],1.2f));
-			buttonQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10f,GunTower.transform.rotation.y-0.05f+Random.value/10f,GunTower.transform.rotation.z-0.05f+Random.value/10f,GunTower.transform.rotation.w-0.05f+Random.value/10f);
-			GameObject bullet6 =  Instantiate(Bullet_Npc,position6,buttonQ); 	
+			bulletQ = new Quaternion(GunTower.transform.rotation.x-0.05f+Random.value/10f,GunTower.transform.rotation.y-0.05f+Random.value/10f,GunTower.transform.rotation.z-0.05f+Random.value/10f,GunTower.transform.rotation.w-0.05f+Random.value/10f);
+			GameObject bullet6 =  Instantiate(Bullet_Npc,position6,bulletQ); 	
 			bullet6.GetComponent<Rigidbody>().AddForce(bullet6.transform.TransformDirection(0,0,1)*7,ForceMode.Impulse);
 		}break;		
 		}
@@ -365,12 +365,12 @@ public class NpcControl : MonoBehaviour {
 			
 			for(int id = 0;id<8;id++){//金币掉落
 				Vector3 position = new Vector3(transform.position.x+Mathf.Cos(id*45*Mathf.Deg2Rad)*2,transform.position.y+1f,transform.position.z+Mathf.Sin(id*45*Mathf.Deg2Rad)*2);
-				buttonQ = Quaternion.LookRotation(Vector3.forward);
+				bulletQ = Quaternion.LookRotation(Vector3.forward);
 				// Each horizontal axis gets a random sign and a size in 1..2, with a fixed upward
 				// impulse of 10, so coins scatter in random directions.
-				Vector3 diePartTF = new Vector3(((int)(Random.value*2)*2-1)*(Random.value+1),10,((int)(Random.value*2)*2-1)*(Random.value+1));
-				GameObject coinGO = Instantiate(npcCoin ,position,buttonQ); 
-				coinGO.GetComponent<Rigidbody>().AddForce(coinGO.transform.TransformDirection(diePartTF),ForceMode.Impulse);
+				Vector3 coinForce = new Vector3(((int)(Random.value*2)*2-1)*(Random.value+1),10,((int)(Random.value*2)*2-1)*(Random.value+1));
+				GameObject coinGO = Instantiate(npcCoin ,position,bulletQ); 
+				coinGO.GetComponent<Rigidbody>().AddForce(coinGO.transform.TransformDirection(coinForce),ForceMode.Impulse);
 				coinGO.transform.parent = this.transform.parent;
 			}
 			transform.localScale = new Vector3(0,0,0);//npc0是本体隐藏

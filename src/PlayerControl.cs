@@ -6,7 +6,7 @@ public class PlayerControl : MonoBehaviour {
     int heroId;
 
 	Vector3 playerV;
-	Quaternion buttonQ;
+	Quaternion bulletQ;
     float speed;       		  //速度
     public GameObject Gun;		  //枪
     public GameObject Rocket;	  //火箭（游戏开始隐藏）
@@ -231,8 +231,8 @@ public class PlayerControl : MonoBehaviour {
 				playerV = transform.TransformPoint(new Vector3(0.3f, 1.4f, 1.3f));
 				// Random jitter of plus or minus 0.05 is added to each quaternion component for
 				// bullet spread. The result is not normalized before Instantiate.
-				buttonQ = new Quaternion(transform.rotation.x - 0.05f + Random.value / 10, transform.rotation.y - 0.05f + Random.value / 10, transform.rotation.z - 0.05f + Random.value / 10, transform.rotation.w - 0.05f + Random.value / 10);
-				GameObject bullets = Instantiate(Bullet, playerV, buttonQ);
+				bulletQ = new Quaternion(transform.rotation.x - 0.05f + Random.value / 10, transform.rotation.y - 0.05f + Random.value / 10, transform.rotation.z - 0.05f + Random.value / 10, transform.rotation.w - 0.05f + Random.value / 10);
+				GameObject bullets = Instantiate(Bullet, playerV, bulletQ);
 				bullets.GetComponent<Rigidbody>().AddForce(bullets.transform.TransformDirection(0, 0, 1)*fireA[0], ForceMode.Impulse);
 				// Short lifetimes cap each shot's range.
 				Destroy(bullets, 0.25f);
@@ -246,8 +246,8 @@ public class PlayerControl : MonoBehaviour {
 				
 				playerV = transform.TransformPoint(new Vector3(0.3f, 1.4f, 1.3f));
 				// Uses half the bullet spread and 0.8 of its forward force.
-				buttonQ = new Quaternion(transform.rotation.x-0.025f + Random.value / 20, transform.rotation.y - 0.025f+ Random.value / 20, transform.rotation.z - 0.025f + Random.value / 20, transform.rotation.w - 0.025f + Random.value / 20);
-				GameObject bullet_1 = Instantiate(Bullet_1, playerV, buttonQ);
+				bulletQ = new Quaternion(transform.rotation.x-0.025f + Random.value / 20, transform.rotation.y - 0.025f+ Random.value / 20, transform.rotation.z - 0.025f + Random.value / 20, transform.rotation.w - 0.025f + Random.value / 20);
+				GameObject bullet_1 = Instantiate(Bullet_1, playerV, bulletQ);
 				bullet_1.GetComponent<Rigidbody>().AddForce(bullet_1.transform.TransformDirection(0, 0, 0.8f) * fireA[0], ForceMode.Impulse);
 				Destroy(bullet_1, 0.2f);
 
@@ -283,15 +283,15 @@ public class PlayerControl : MonoBehaviour {
 	//人物发火焰
 	public void FireFire()
 	{
-		// Reuses playerV and buttonQ from the most recent Fire or SuperFire call, so it must be
+		// Reuses playerV and bulletQ from the most recent Fire or SuperFire call, so it must be
 		// called after a shot.
-		GameObject fires = Instantiate(Bullet_fire, playerV, buttonQ);
+		GameObject fires = Instantiate(Bullet_fire, playerV, bulletQ);
 		Destroy(fires, 1.2f);
 	}
 	//子弹/炮击音发送
 	public void SoundFire()
 	{
-		GameObject fireSound = Instantiate (Sound_fireGo, playerV, buttonQ);
+		GameObject fireSound = Instantiate (Sound_fireGo, playerV, bulletQ);
 		fireSound.transform.parent = transform;
 		Destroy (fireSound, 3.5f);
 	}
