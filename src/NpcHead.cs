@@ -48,7 +48,7 @@ public class NpcHead : MonoBehaviour {
 		lineNum = (int)(lineNumMax*hp/hpMax);
 		lineNumText.GetComponent<UnityEngine.UI.Text>().text = "×"+lineNum;
 		hpLong = (hp-lineNum*hpMax/lineNumMax)/lineX;
-		for(int id = 0;id<10;id++){
+		for(int id = 0;id<lineNumMax;id++){
 			if(id == lineNum){
 				hpLine[id].GetComponent<UnityEngine.UI.Image>().fillAmount = hpLong;
 			}else if(id > lineNum){
